@@ -86,7 +86,7 @@ namespace Com.Garravik.MES.App
         {
             String guid = dr["guid"].ToString();
             string enable_string = String.Empty;
-            string strSQL = "update dbo.g_pdline_relation set enabled=@status where guid=@part_id";
+            string strSQL = "update dbo.g_pdline_relation set enabled=@status where guid=@guid";
             if (status)
             {
                 enable_string = "Y";
@@ -97,7 +97,7 @@ namespace Com.Garravik.MES.App
             }
             Hashtable htParameter = new Hashtable();
             htParameter.Add("@status", enable_string);
-            htParameter.Add("@part_id", guid);
+            htParameter.Add("@guid", guid);
             return _remotingProxy.ExecuteNonQuery(strSQL, htParameter) > 0;
         }
 
